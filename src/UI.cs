@@ -55,6 +55,7 @@ public class UI : MonoBehaviour
     public void ShowEndGameUI()
     {
         endGameUI.SetActive(true);
+        ShowRestartUI();
     }
     public void HideEndGameUI()
     {
@@ -63,6 +64,7 @@ public class UI : MonoBehaviour
     void HandleRestartButton(tk2dButton sender)
     {
         restartButton.gameObject.SetActive(false);
+        HideEndGameUI();
         StageController.instance.StartRound();
     }
     public void ActivateGameButton()
