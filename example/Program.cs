@@ -38,7 +38,7 @@ public class Program
         theCharacter.animator = theCharacter.gameObject.AddComponent<tk2dSpriteAnimator>();
         theCharacter.jumpSound = new AudioClip { name = "jump" };
         theCharacter.dieSound = new AudioClip { name = "die" };
-        NewBox("Ground", "Ground", 0, -9, 100, 5.8f);
+        NewBox("Ground", "Ground", 0, -9, 100, 6.6f);
 
         StageController theStage = New<StageController>("Stage");
         theStage.character = theCharacter;

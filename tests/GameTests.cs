@@ -81,6 +81,7 @@ public class GameTests
         Assert.NotEqual("0", EndGameUI.instance.hiScore.Text);
         Assert.True(game.ui.endGameUI.activeSelf);
         Assert.False(game.ui.gameButton.gameObject.activeSelf);
+        Assert.Equal(0, StageController.instance.transform.position.x);
     }
 
     [Fact]
