@@ -45,7 +45,7 @@ namespace UnityEngine
         public static void RunFrame(string iKeyDown)
         {
             Input.keyDown = iKeyDown;
-            foreach (MonoBehaviour theBehaviour in ActiveBehaviours())
+            foreach (MonoBehaviour theBehaviour in ActiveComponents<MonoBehaviour>())
             {
                 if (theBehaviour.awoken || !theBehaviour.gameObject.activeInHierarchy)
                     continue;
@@ -53,7 +53,7 @@ namespace UnityEngine
                 Send(theBehaviour, "Awake");
                 Send(theBehaviour, "OnEnable");
             }
-            foreach (MonoBehaviour theBehaviour in ActiveBehaviours())
+            foreach (MonoBehaviour theBehaviour in ActiveComponents<MonoBehaviour>())
             {
                 if (theBehaviour.started || !theBehaviour.awoken || !theBehaviour.gameObject.activeInHierarchy)
                     continue;
@@ -61,7 +61,7 @@ namespace UnityEngine
                 Send(theBehaviour, "Start");
             }
             CheckTriggers();
-            foreach (MonoBehaviour theBehaviour in ActiveBehaviours())
+            foreach (MonoBehaviour theBehaviour in ActiveComponents<MonoBehaviour>())
             {
                 if (theBehaviour.started && theBehaviour.gameObject.activeInHierarchy)
                     Send(theBehaviour, "Update");
@@ -88,7 +88,7 @@ namespace UnityEngine
         /// </summary>
         public static void SendToAll(string iMessage, params object[] iArguments)
         {
-            foreach (MonoBehaviour theBehaviour in ActiveBehaviours())
+            foreach (MonoBehaviour theBehaviour in ActiveComponents<MonoBehaviour>())
             {
                 if (theBehaviour.awoken)
                     Send(theBehaviour, iMessage, iArguments);
@@ -119,10 +119,10 @@ namespace UnityEngine
             routines.Add(iRoutine);
         }
 
-        private static List<MonoBehaviour> ActiveBehaviours()
+        private static List<T> ActiveComponents<T>()
         {
             return objects.Where(theObject => theObject.activeInHierarchy)
-                .SelectMany(theObject => theObject.components.OfType<MonoBehaviour>()).ToList();
+                .SelectMany(theObject => theObject.components.OfType<T>()).ToList();
         }
 
         private static void Send(MonoBehaviour iBehaviour, string iMessage, params object[] iArguments)
@@ -139,8 +139,7 @@ namespace UnityEngine
         /// </summary>
         private static void CheckTriggers()
         {
-            List<BoxCollider> theColliders = objects.Where(theObject => theObject.activeInHierarchy)
-                .SelectMany(theObject => theObject.components.OfType<BoxCollider>()).ToList();
+            List<BoxCollider> theColliders = ActiveComponents<BoxCollider>();
             HashSet<(BoxCollider, BoxCollider)> theOverlaps = new HashSet<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < theColliders.Count; i++)
             {
@@ -179,8 +178,7 @@ namespace UnityEngine
         {
             iObject.destroyed = true;
             objects.Remove(iObject);
-            if (iObject.transform.parent != null)
-                iObject.transform.parent.children.Remove(iObject.transform);
+            iObject.transform.parent = null;
             foreach (Transform theChild in iObject.transform.children.ToList())
             {
                 Remove(theChild.gameObject);
