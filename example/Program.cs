@@ -89,7 +89,8 @@ public class Program
         if (iWithAI)
         {
             // Tall, so that it meets each ScoreBox at whatever height the gap is.
-            NewBox("AIFollower", "Untagged", 6, 0, 0.5f, 40).AddComponent<CharacterAIController>();
+            CharacterAIController theAI = NewBox("AIFollower", "Untagged", 6, 0, 0.5f, 40).AddComponent<CharacterAIController>();
+            theAI.characterTransform = theCharacter.transform;
         }
         Engine.RunFrame(null);
     }

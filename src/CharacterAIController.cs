@@ -21,8 +21,8 @@ public class CharacterAIController : MonoBehaviour
 		{
 			GameObject characterGO = GameObject.Find("Character");
 			characterTransform = characterGO.transform;
-			playerCharacter = characterGO.GetComponent<Character>();
 		}
+		playerCharacter = characterTransform.GetComponent<Character>();
 		
 	}
 	
