@@ -121,11 +121,9 @@ public class StoryModel : MonoBehaviour
             }
             else
             {
-                // An empty piece inside a quoted field is dropped, so a ",," inside quotes becomes
-                // a single comma.
                 if (pieces[i].Equals(string.Empty))
                 {
-
+                    handledString = handledString + ",";
                 }
                 else if (pieces[i].Substring(pieces[i].Length - 1, 1) == "\"")
                 {

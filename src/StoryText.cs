@@ -102,7 +102,7 @@ public class StoryText : MonoBehaviour {
 				}
 				else
 				{
-					text.Color = new Color(1, 1, 0, unlockTime - 0.35f - (unlockTimer - 0.35f) / unlockTime - 0.35f);
+					text.Color = new Color(1, 1, 0, (unlockTime - 0.35f - (unlockTimer - 0.35f)) / (unlockTime - 0.35f));
 				}
 			}
 		}

@@ -189,7 +189,7 @@ public class GameTests
         StoryModel model = new GameObject("StoryModel").AddComponent<StoryModel>();
         Assert.Equal(new[] { "2", "3", "a, b", null }, model.ParseRow("2,3,\"a, b\"").Take(4));
         Assert.Equal(new[] { "1", "", "x", null }, model.ParseRow("1,,x").Take(4));
-        Assert.Equal(new[] { "1", "a,b", null }, model.ParseRow("1,\"a,,b\"").Take(3));
+        Assert.Equal(new[] { "1", "a,,b", null }, model.ParseRow("1,\"a,,b\"").Take(3));
     }
 
     [Fact]
