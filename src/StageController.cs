@@ -120,7 +120,7 @@ public class StageController : MonoBehaviour
             {
                 if (toilet == null)
                     continue;
-                toilet.gameObject.transform.position += Vector3.right * scrollSpeed * Time.deltaTime;
+                toilet.transform.position += Vector3.right * scrollSpeed * Time.deltaTime;
             }
             foreach (tk2dSprite bg in groundSprites)
             {
@@ -195,16 +195,16 @@ public class StageController : MonoBehaviour
     {
         // Keeps the bottom obstacle at or above -4: top Y falls in [1, 9) and the bottom sits 5
         // below it, so the gap is always 5.
-        float toilet1Y = UnityEngine.Random.Range(minToiletY + heightBetweenToilets, maxToiletY);
+        float topToiletY = UnityEngine.Random.Range(minToiletY + heightBetweenToilets, maxToiletY);
 
-        Vector3 position1 = new Vector3(distanceBetweenToilets, toilet1Y - heightBetweenToilets, 0);
-        Vector3 position2 = new Vector3(distanceBetweenToilets, toilet1Y, 0);
+        Vector3 bottomPosition = new Vector3(distanceBetweenToilets, topToiletY - heightBetweenToilets, 0);
+        Vector3 topPosition = new Vector3(distanceBetweenToilets, topToiletY, 0);
 
-        GameObject toilet1 = Instantiate(toiletPrefab, position1, Quaternion.identity) as GameObject;
-        GameObject toilet2 = Instantiate(upsideDownToiletPrefab, position2, Quaternion.identity) as GameObject;
-        toilet1.transform.parent = this.transform;
-        toilet2.transform.parent = this.transform;
-        toilets.Add(toilet1); toilets.Add(toilet2);
+        GameObject bottomToilet = Instantiate(toiletPrefab, bottomPosition, Quaternion.identity) as GameObject;
+        GameObject topToilet = Instantiate(upsideDownToiletPrefab, topPosition, Quaternion.identity) as GameObject;
+        bottomToilet.transform.parent = this.transform;
+        topToilet.transform.parent = this.transform;
+        toilets.Add(bottomToilet); toilets.Add(topToilet);
     }
 
     public void IncreaseScore()
