@@ -12,7 +12,6 @@ public class AchievementsButtonScript : MonoBehaviour {
 	/// Opens achievements through the shared controller, whose instance must already be set.
 	/// </summary>
 	private void AchievementHandler(tk2dButton pressed){
-		GooglePlayGamesController googlePlayController = GooglePlayGamesController.instance;
-		googlePlayController.ShowAchievements();
+		GooglePlayGamesController.instance.ShowAchievements();
 	}
 }

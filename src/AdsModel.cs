@@ -88,9 +88,7 @@ public class AdsModel : MonoBehaviour
 
 	string GetFlurryKey()
 	{
-		string key = string.Empty;
-		key = "YOUR_FLURRY_API_KEY";
-		return key;
+		return "YOUR_FLURRY_API_KEY";
 	}
 		
 	void adAvailableForSpaceEvent( string adSpace )

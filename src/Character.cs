@@ -76,8 +76,7 @@ public class Character : MonoBehaviour
 				// 17 × 0.8 = 13.6 upward, so the character pops up before falling to the ground.
 				velocity = tapImpulse * 0.8f;
 
-				GooglePlayGamesController googlePlayController = GooglePlayGamesController.instance;
-				googlePlayController.ReportScoresAndAchievements(StageController.instance.Score);
+				GooglePlayGamesController.instance.ReportScoresAndAchievements(StageController.instance.Score);
 			}
 		}
 
