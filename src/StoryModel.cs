@@ -66,7 +66,7 @@ public class StoryModel : MonoBehaviour
             if (row.Trim() == string.Empty)
                 continue;
             string[] rowInfo = ParseRow(row);
-            //? * this is for skipping the row labels
+            // Skips the row labels.
             if (rowInfo[0].Trim() == "SentenceNo" || rowInfo[0].Trim() == string.Empty)
                 continue;
 
