@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job driven through the start's scene and frame loop, then the rules the jobs rest on. The
-/// tests share the scene and the instances, so they run one at a time.
+/// What the game does, driven through the start's scene and frame loop, then the rules it rests
+/// on. The tests share the scene and the instances, so they run one at a time.
 /// </summary>
 public class GameTests
 {
